@@ -27,7 +27,7 @@ namespace USB_Communication_18F4550
 		private System.Windows.Forms.ComboBox rtu_parity_combo;
 		private System.Windows.Forms.Label label10;
 		private System.Windows.Forms.TextBox tcp_ipaddr;		
-		private static System.IO.Ports.StopBits[] STOP_BITS = {StopBits.None, StopBits.One, StopBits.Two};
+		private static System.IO.Ports.StopBits[] STOP_BITS = {StopBits.One, StopBits.Two};
 		public static int idioma;
 		private System.Windows.Forms.Button conectar_button;
 		private System.Windows.Forms.Button cancelar_button;
@@ -62,10 +62,10 @@ namespace USB_Communication_18F4550
 				
 				rtu_baud_combo.SelectedIndex = 0;
 				rtu_data_bits_combo.SelectedIndex = 3;
-				// The defaults come from the arrays: index 3 of DATA_BITS is 8 and index 2 of
+				// The defaults come from the arrays: index 3 of DATA_BITS is 8 and index 1 of
 				// STOP_BITS is StopBits.Two. Together with 9600 baud and Parity.None this gives
 				// 9600 8N2.
-				rtu_stop_bits_combo.SelectedIndex = 2;
+				rtu_stop_bits_combo.SelectedIndex = 1;
 				rtu_parity_combo.SelectedIndex = 0;
 				// Caps the port at 65535, the largest TCP port number.
 				tcp_port_numeric.Maximum = ushort.MaxValue;

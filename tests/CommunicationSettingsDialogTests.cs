@@ -50,7 +50,14 @@ public class CommunicationSettingsDialogTests
 			Find<ComboBox>(dialog, "rtu_baud_combo").SelectedIndex = 1;
 			Find<ComboBox>(dialog, "rtu_data_bits_combo").SelectedIndex = 0;
 			Find<ComboBox>(dialog, "rtu_parity_combo").SelectedIndex = 2;
-			Find<ComboBox>(dialog, "rtu_stop_bits_combo").SelectedIndex = 1;
+			ComboBox stop = Find<ComboBox>(dialog, "rtu_stop_bits_combo");
+			using (SerialPort port = new SerialPort())
+				for (int i = 0; i < stop.Items.Count; i++)
+				{
+					stop.SelectedIndex = i;
+					port.StopBits = dialog.RtuStopBits();
+				}
+			stop.SelectedIndex = 0;
 			Find<NumericUpDown>(dialog, "id_numeric").Value = 17;
 			Assert.Equal(19200, dialog.RtuBaud());
 			Assert.Equal(5, dialog.RtuDataBits());
