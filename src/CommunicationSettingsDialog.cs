@@ -94,17 +94,17 @@ namespace USB_Communication_18F4550
 			else return Connection_t.TCP;
 		}
 
-		public string RtuPort() {return (string)(rtu_port_combo.SelectedItem);}
+		public string RtuPort() {return (string)rtu_port_combo.SelectedItem;}
 		/// <summary>
 		/// Each getter indexes its array by the combo's SelectedIndex. This works because the
 		/// constructor fills every combo in the same order as its array. Reordering either side
 		/// changes the value returned, and an index of -1 throws.
 		/// </summary>
-		public int RtuBaud() {return (int)(BAUD[rtu_baud_combo.SelectedIndex]);}
+		public int RtuBaud() {return BAUD[rtu_baud_combo.SelectedIndex];}
 		
-		public int RtuDataBits() {return (int)(DATA_BITS[rtu_data_bits_combo.SelectedIndex]);}
-		public StopBits RtuStopBits() {return (StopBits)(STOP_BITS[rtu_stop_bits_combo.SelectedIndex]);}
-		public Parity parity() {return (Parity)(PARITY_CODES[rtu_parity_combo.SelectedIndex]);}
+		public int RtuDataBits() {return DATA_BITS[rtu_data_bits_combo.SelectedIndex];}
+		public StopBits RtuStopBits() {return STOP_BITS[rtu_stop_bits_combo.SelectedIndex];}
+		public Parity parity() {return PARITY_CODES[rtu_parity_combo.SelectedIndex];}
 		
 		/// <summary>
 		/// The decimal value is truncated to a byte. The cast fits as long as the control's maximum
@@ -113,7 +113,7 @@ namespace USB_Communication_18F4550
 		public byte nodeID() {return (byte)id_numeric.Value;}
 
 
-		public string TcpAddr() {return (string) tcp_ipaddr.Text;}
+		public string TcpAddr() {return tcp_ipaddr.Text;}
 		public int TcpPort() {return (int) tcp_port_numeric.Value;}
 
 		protected override void Dispose(bool disposing)
